@@ -1,0 +1,14 @@
+namespace BaseLibrary
+{
+    /// <summary>
+    /// Stores and queries end-user consent to the licence terms.
+    /// </summary>
+    public interface IEulaProvider
+    {
+        bool HasUserGivenConsent();
+
+        void RememberUserHasGivenConsent();
+
+        bool ShowConsentUI();
+    }
+}

@@ -1,0 +1,12 @@
+namespace InternalLibrary
+{
+    /// <summary>
+    /// Telemetry backend choice; ExtendedClientBase always passes Off.
+    /// </summary>
+    public enum AnalyticsType
+    {
+        Off,
+        Default,
+        TelerikAnalytics
+    }
+}
