@@ -67,6 +67,7 @@ namespace BaseLibrary {
           // After a kill, whatever output was produced is still read and returned, together with
           // the exit code.
           p.Kill();
+          p.WaitForExit();
         }
 
         var stdOut = new StringBuilder();

@@ -2,6 +2,7 @@ using System.CodeDom.Compiler;
 using System.Threading.Tasks;
 using System.Xml.Serialization;
 using System.ServiceModel;
+using InternalLibrary.ApplicationService;
 
 
 namespace InternalLibrary.ErrorReportingService
