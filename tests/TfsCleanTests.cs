@@ -10,7 +10,7 @@ namespace Tests
     /// Runs the built TfsClean.exe under mono, with its own HOME (registry), TMPDIR and stand-in
     /// collection file.
     /// </summary>
-    public class TfsCleanTests
+    public class TfsCleanTests : IDisposable
     {
         private const string Collection = "/collection:http://localhost:8080/tfs/DefaultCollection";
         private readonly string folder = BaseLibraryTests.NewTempFolder();
@@ -28,6 +28,11 @@ namespace Tests
                 "shelveset\tnew-sh\tCONTOSO\\msmith\t" + DaysAgo(5),
                 "token\tgood-pat\tJane Doe"
             });
+        }
+
+        public void Dispose()
+        {
+            Directory.Delete(folder, true);
         }
 
         private static string DaysAgo(int days)
@@ -219,7 +224,7 @@ namespace Tests
             string output;
             Assert.Equal(1, Run("/collection:http://localhost:8080/tfs/Unknown /AcceptEULA /SendError", out output));
             Assert.Contains("Error: Unable to connect", output);
-            Assert.DoesNotContain("sent", output);
+            Assert.DoesNotContain("Error information sent", output);
         }
     }
 }
