@@ -133,21 +133,13 @@ namespace Tests
         [Theory]
         [InlineData("/PAT:good-pat", "", 0, "Connected to localhost\\DefaultCollection as Jane Doe.")]
         [InlineData("/PAT:bad-pat", "", 100, "The access token is not authorized")]
-        [InlineData("", "SYSTEM_HOSTTYPE=build SYSTEM_TEAMFOUNDATIONCOLLECTIONURI=http://localhost:8080/tfs/DefaultCollection/ SYSTEM_ACCESSTOKEN=good-pat", 0, "(reusing OAuth access token)...")]
-        [InlineData("", "", 0, "Connected to localhost\\DefaultCollection as ")]
+        [InlineData("", "SYSTEM_HOSTTYPE=build SYSTEM_TEAMFOUNDATIONCOLLECTIONURI=http://localhost:8080/tfs/DefaultCollection/ SYSTEM_ACCESSTOKEN=good-pat", 0, "(reusing OAuth access token)...\nConnected to localhost\\DefaultCollection as Jane Doe.")]
+        [InlineData("", "", 0, "Connected to localhost\\DefaultCollection as {0}.")]
         public void ConnectsWithTheGivenCredentials(string arguments, string environment, int exitCode, string message)
         {
             string output;
             Assert.Equal(exitCode, Run(Collection + " /AcceptEULA " + arguments, out output, environment));
-            Assert.Contains(message, output);
-            if (environment.Length > 0)
-            {
-                Assert.Contains("as Jane Doe.", output);
-            }
-            else if (arguments.Length == 0)
-            {
-                Assert.Contains("as " + Environment.UserName + ".", output);
-            }
+            Assert.Contains(string.Format(message, Environment.UserName), output);
         }
 
         [Theory]
