@@ -46,6 +46,10 @@ namespace Tests
             result = CommandLine.Run("/bin/sh", "-c \"echo a; echo\"", TimeSpan.FromSeconds(10), ignoreBlankLines: false);
             Assert.Equal("[sh] a" + Environment.NewLine + "[sh] " + Environment.NewLine, result.Output);
 
+            result = CommandLine.Run("/usr/bin/seq", "30000", TimeSpan.FromSeconds(10));
+            Assert.Equal(0, result.ExitCode);
+            Assert.EndsWith("[seq] 30000" + Environment.NewLine, result.Output);
+
             var watch = Stopwatch.StartNew();
             CommandLine.Run("/bin/sleep", "20", TimeSpan.FromMilliseconds(300));
             Assert.True(watch.Elapsed < TimeSpan.FromSeconds(10));
@@ -144,6 +148,7 @@ namespace Tests
         {
             string folder = NewTempFolder();
             Environment.SetEnvironmentVariable("BACKEND_TEST_OWNER", "owner " + Environment.UserName);
+            Environment.SetEnvironmentVariable("BACKEND_TEST_OWNER_UPPER", "owner " + Environment.UserName.ToUpperInvariant());
 
             new App(folder).DumpExceptionToFile(new InvalidOperationException("Broken"), "trace line");
 
@@ -151,6 +156,7 @@ namespace Tests
             Assert.Contains("System.InvalidOperationException: Broken", text);
             Assert.Contains("--- Trace Log ---" + Environment.NewLine + "trace line", text);
             Assert.Contains("BACKEND_TEST_OWNER = owner <USER>", text);
+            Assert.Contains("BACKEND_TEST_OWNER_UPPER = owner <USER>", text);
         }
 
         [Fact]

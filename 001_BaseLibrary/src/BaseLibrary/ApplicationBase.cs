@@ -129,7 +129,7 @@ namespace BaseLibrary {
       }
 
       foreach (var kvp in piistringList) {
-        if (value.Contains(kvp.Key)) {
+        if (value.IndexOf(kvp.Key, StringComparison.CurrentCultureIgnoreCase) >= 0) {
           value = value.Replace(kvp.Key, kvp.Value, StringComparison.CurrentCultureIgnoreCase);
         }
       }

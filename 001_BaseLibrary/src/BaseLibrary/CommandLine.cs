@@ -59,6 +59,9 @@ namespace BaseLibrary {
       Trace.WriteLine(string.Format("[CommandLine.Run] Working Directory: {0}", processStartInfo.WorkingDirectory));
 
       using (Process p = Process.Start(processStartInfo)) {
+        // Both streams are read while the process runs, so a full pipe cannot block it.
+        var output = p.StandardOutput.ReadToEndAsync();
+        var error = p.StandardError.ReadToEndAsync();
         // The timeout becomes Int32 milliseconds: anything above 2,147,483,647 ms, about 24.8
         // days, throws OverflowException. A zero timeout kills a process that has not already
         // exited.
@@ -71,7 +74,7 @@ namespace BaseLibrary {
         }
 
         var stdOut = new StringBuilder();
-        using (var sr = p.StandardOutput) {
+        using (var sr = new StringReader(output.Result)) {
           string line;
           while ((line = sr.ReadLine()) != null) {
             if (!ignoreBlankLines || !string.IsNullOrWhiteSpace(line))
@@ -80,7 +83,7 @@ namespace BaseLibrary {
         }
 
         var stdError = new StringBuilder();
-        using (var sr = p.StandardError) {
+        using (var sr = new StringReader(error.Result)) {
           string line;
           while ((line = sr.ReadLine()) != null) {
             if (!ignoreBlankLines || !string.IsNullOrWhiteSpace(line))
