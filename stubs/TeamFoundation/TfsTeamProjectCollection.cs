@@ -76,12 +76,16 @@ namespace Microsoft.TeamFoundation.Client
     }
 
     /// <summary>
-    /// Connects on construction: a collection without its file is an unreachable server, and a
-    /// token is accepted only when a token line of the file lists it.
+    /// Connects on construction: a collection without its file is an unreachable server. Signs in
+    /// on EnsureAuthenticated or the first read of AuthorizedIdentity: a token is accepted only
+    /// when a token line of the file lists it.
     /// </summary>
     public class TfsTeamProjectCollection : IDisposable
     {
         private readonly VersionControlServer server;
+        private readonly Uri uri;
+        private readonly string token;
+        private TeamFoundationIdentity authorizedIdentity;
 
         public TfsTeamProjectCollection(Uri uri, VssBasicCredential credential) : this(uri, credential.Password)
         {
@@ -107,17 +111,8 @@ namespace Microsoft.TeamFoundation.Client
             server = new VersionControlServer(path);
             Name = uri.Host + @"\" + collection;
             IsHostedServer = uri.Host.EndsWith(".visualstudio.com", StringComparison.OrdinalIgnoreCase) || uri.Host == "dev.azure.com";
-            string displayName = Environment.UserName;
-            if (token != null)
-            {
-                string[] tokenLine = server.Lines("token", token, null).FirstOrDefault();
-                if (tokenLine == null)
-                {
-                    throw new TeamFoundationServerUnauthorizedException("The access token is not authorized for " + uri + ".");
-                }
-                displayName = tokenLine[2];
-            }
-            AuthorizedIdentity = new TeamFoundationIdentity(displayName);
+            this.uri = uri;
+            this.token = token;
         }
 
         public string Name { get; }
@@ -129,7 +124,14 @@ namespace Microsoft.TeamFoundation.Client
             get { return IsHostedServer ? ServerCapabilities.Hosted : ServerCapabilities.None; }
         }
 
-        public TeamFoundationIdentity AuthorizedIdentity { get; }
+        public TeamFoundationIdentity AuthorizedIdentity
+        {
+            get
+            {
+                EnsureAuthenticated();
+                return authorizedIdentity;
+            }
+        }
 
         public T GetService<T>()
         {
@@ -138,6 +140,21 @@ namespace Microsoft.TeamFoundation.Client
 
         public void EnsureAuthenticated()
         {
+            if (authorizedIdentity != null)
+            {
+                return;
+            }
+            string displayName = Environment.UserName;
+            if (token != null)
+            {
+                string[] tokenLine = server.Lines("token", token, null).FirstOrDefault();
+                if (tokenLine == null)
+                {
+                    throw new TeamFoundationServerUnauthorizedException("The access token is not authorized for " + uri + ".");
+                }
+                displayName = tokenLine[2];
+            }
+            authorizedIdentity = new TeamFoundationIdentity(displayName);
         }
 
         public void Dispose()

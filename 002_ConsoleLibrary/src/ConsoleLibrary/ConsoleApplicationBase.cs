@@ -546,7 +546,7 @@ namespace ConsoleLibrary
 		/// </summary>
 		protected virtual void OnInitialize()
 		{
-			Analytics = new NoopTelemetryRecorder();
+			Analytics = Analytics ?? new NoopTelemetryRecorder();
 		}
 
 		protected virtual void OnStartingUp(CancelEventArgs e)

@@ -48,6 +48,7 @@ namespace TFS.Tools.Core
                 try
                 {
                     tpc = new TfsTeamProjectCollection(tfsCollectionUrl, patCredentials);
+                    tpc.EnsureAuthenticated();
                 }
                 catch (TeamFoundationServerUnauthorizedException ex)
                 {
@@ -141,7 +142,7 @@ namespace TFS.Tools.Core
             }
 
 
-            // Both the PAT and OAuth paths reach this line without calling EnsureAuthenticated.
+            // The OAuth path reaches this line without calling EnsureAuthenticated.
             WriteLine("Connected to " + tpc.Name + " as " + tpc.AuthorizedIdentity.DisplayName + ".");
             WriteVerbose($"TFS server capabilities: {tpc.ServerCapabilities.ToString()}; Hosted TFS = {tpc.IsHostedServer}.");
             Analytics.TrackFeatureUsage(ExeNameWithoutExtension + (tpc.IsHostedServer ? ".IsHostedServer" : ".IsOnPremServer"));
