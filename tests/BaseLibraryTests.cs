@@ -46,9 +46,10 @@ namespace Tests
             result = CommandLine.Run("/bin/sh", "-c \"echo a; echo\"", TimeSpan.FromSeconds(10), ignoreBlankLines: false);
             Assert.Equal("[sh] a" + Environment.NewLine + "[sh] " + Environment.NewLine, result.Output);
 
-            result = CommandLine.Run("/usr/bin/seq", "30000", TimeSpan.FromSeconds(10));
+            result = CommandLine.Run("/bin/sh", "-c \"seq 30000; seq 30000 >&2\"", TimeSpan.FromSeconds(10));
             Assert.Equal(0, result.ExitCode);
-            Assert.EndsWith("[seq] 30000" + Environment.NewLine, result.Output);
+            Assert.EndsWith("[sh] 30000" + Environment.NewLine, result.Output);
+            Assert.EndsWith("[sh] 30000" + Environment.NewLine, result.Error);
 
             var watch = Stopwatch.StartNew();
             CommandLine.Run("/bin/sleep", "20", TimeSpan.FromMilliseconds(300));
