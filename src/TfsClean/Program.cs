@@ -25,10 +25,10 @@ namespace TfsClean
             var tpcUri = Arguments.CollectionURL;
             // Deletion is opt-in: without the Delete switch the run only lists and counts matches.
             var readOnlyMode = !Arguments.Delete;
-            int MAX_AGE = Arguments.MaxAge;
+            int maxAge = Arguments.MaxAge;
             var username = Arguments.Username;
             var excludeWorkspaces = Arguments.ExcludeWorkspaces;
-            var excludeShelvesets = Arguments.Excludeshelvesets;
+            var excludeShelvesets = Arguments.ExcludeShelvesets;
 
             // Rejected before any server connection, since with both kinds excluded no query would
             // run.
@@ -54,24 +54,24 @@ namespace TfsClean
 
                 if (!excludeWorkspaces)
                 {
-                    WriteLine("Looking for workspaces older than " + MAX_AGE + " " + FormatDayString(MAX_AGE) + "...");
+                    WriteLine("Looking for workspaces older than " + maxAge + " " + FormatDayString(maxAge) + "...");
 
                     // The username goes straight to both queries; when it was not given, null is
                     // passed and no owner filter is applied here.
-                    foreach (var worksparce in vcs.QueryWorkspaces(null, username, null))
+                    foreach (var workspace in vcs.QueryWorkspaces(null, username, null))
                     {
-                        var daysSinceUse = DateTime.Today.Subtract(worksparce.LastAccessDate.Date).Days;
+                        var daysSinceUse = DateTime.Today.Subtract(workspace.LastAccessDate.Date).Days;
                         // Both sides are whole dates and the test is inclusive, so with MaxAge 365
                         // an item last used exactly 365 days before today matches. MaxAge 0
                         // matches everything up to today, and a negative value puts the cutoff in
                         // the future.
-                        if (worksparce.LastAccessDate.Date <= DateTime.Today.Subtract(new TimeSpan(MAX_AGE, 0, 0, 0, 0)))
+                        if (workspace.LastAccessDate.Date <= DateTime.Today.Subtract(new TimeSpan(maxAge, 0, 0, 0, 0)))
                         {
                             WriteLine(
                                 string.Format("  Workspace {0};{1} not used since {2} ({3} {4})", 
-                                worksparce.Name,
-                                worksparce.OwnerDisplayName,
-                                worksparce.LastAccessDate.ToShortDateString(),
+                                workspace.Name,
+                                workspace.OwnerDisplayName,
+                                workspace.LastAccessDate.ToShortDateString(),
                                 daysSinceUse,
                                 FormatDayString(daysSinceUse)
                                 ));
@@ -81,9 +81,9 @@ namespace TfsClean
                             deletedWorkspacesCount++;
                             if (!readOnlyMode)
                             {
-                                if (!worksparce.Delete())
+                                if (!workspace.Delete())
                                 {
-                                    WriteError("Error deleting worspace " + worksparce.Name + ";" + worksparce.OwnerName + ": ");
+                                    WriteError("Error deleting worspace " + workspace.Name + ";" + workspace.OwnerName + ": ");
                                     WriteLine();
                                     return ExitCodes.PartialSuccess;
                                 }
@@ -98,13 +98,13 @@ namespace TfsClean
                 }
                 if (!excludeShelvesets)
                 {
-                    WriteLine("Looking for shelvesets older than " + MAX_AGE + " " + FormatDayString(MAX_AGE) + "...");
+                    WriteLine("Looking for shelvesets older than " + maxAge + " " + FormatDayString(maxAge) + "...");
                     foreach (var shelveset in vcs.QueryShelvesets(null, username))
                     {
                         // Shelvesets are aged by creation date, not by last use, with the same
                         // inclusive cutoff as workspaces.
                         var daysSinceUse = DateTime.Today.Subtract(shelveset.CreationDate.Date).Days;
-                        if (shelveset.CreationDate.Date <= DateTime.Today.Subtract(new TimeSpan(MAX_AGE, 0, 0, 0, 0)))
+                        if (shelveset.CreationDate.Date <= DateTime.Today.Subtract(new TimeSpan(maxAge, 0, 0, 0, 0)))
                         {
                             WriteLine(
                                 string.Format("  Shelveset {0};{1}; created on {2} ({3} {4} ago)", 
@@ -158,10 +158,10 @@ namespace TfsClean
             return ExitCodes.Success;
         }
 
-        private static string FormatDayString(int maxage)
+        private static string FormatDayString(int days)
         {
             // Singular only for exactly 1; 0 and negative counts read "days".
-            return maxage == 1 ? "day" : "days";
+            return days == 1 ? "day" : "days";
         }
 
         static void Main(string[] args)

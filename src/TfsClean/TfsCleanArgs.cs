@@ -25,7 +25,7 @@ namespace TfsClean {
     public bool ExcludeWorkspaces;
 
     [Parameter("Do not clean shelvesets.", Required = false)]
-    public bool Excludeshelvesets;
+    public bool ExcludeShelvesets;
 
     /// <summary>
     /// Whole days; items aged this many days or more match.
