@@ -89,7 +89,7 @@ namespace BaseLibrary {
       this.Controls.Add(this.rtfLongText);
       this.Name = "EulaDialog";
       this.Text = "EulaDialog";
-      this.Load += new System.EventHandler(this.MultilineTextDialog_Load);
+      this.Load += new System.EventHandler(this.EulaDialog_Load);
       this.ResumeLayout(false);
     }
 

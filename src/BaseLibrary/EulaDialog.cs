@@ -60,7 +60,7 @@ namespace BaseLibrary {
       }
     }
 
-    private void MultilineTextDialog_Load(object sender, System.EventArgs e) {
+    private void EulaDialog_Load(object sender, System.EventArgs e) {
       this.SetDefaultCaption();
       this.Text = this.Text + " License Agreement";
       // Decline gets focus so that pressing Enter does not accept the terms.
