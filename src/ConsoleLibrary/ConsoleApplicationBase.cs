@@ -155,7 +155,7 @@ namespace ConsoleLibrary
 				// A required parameter counts as passed under either its name or its alias.
 				if ((!hasAlias && !isPassedIn) || (hasAlias && (!isPassedIn && !passedInArgs.Keys.Contains(requiredArg.Alias))))
 				{
-					WriteWarning($"Please specify a value for parameter: {requiredArg.Name}");
+					WriteWarning(ErrorMsg.MISSING_REQUIRED_PARAM + requiredArg.Name);
 					WriteLine();
 					return ExitCodes.UnrecognizedCommand;
 				}
@@ -164,7 +164,7 @@ namespace ConsoleLibrary
 			// Print passed-in parameters
 			if (args.Length == 1)
 			{
-				WriteLine("No parameters passed in.");
+				WriteLine(Msg.NO_PARAMS_SUPPLIED);
 				WriteLine();
 			}
 			else
@@ -270,7 +270,7 @@ namespace ConsoleLibrary
 				if (!currArg.StartsWith("/") && !currArg.StartsWith("-"))
 				{
 					ShowBanner();
-					WriteWarning("Invalid Parameter: " + currArg);
+					WriteWarning(ErrorMsg.INVALID_PARAMETER + currArg);
 					return null;
 				}
 				else
@@ -355,7 +355,7 @@ namespace ConsoleLibrary
 						// No Parameter and no alias found => ERROR
 
 						// Provide feedback regarding the passed-in commandline arguments.
-						WriteWarning("Unrecognized parameter: " + arg.Key);
+						WriteWarning(ErrorMsg.UNRECOGNIZED_PARAMETER + arg.Key);
 						WriteLine();
 
 						return false;
@@ -373,7 +373,7 @@ namespace ConsoleLibrary
 						}
 						else
 						{
-							WriteWarning("Parameter has wrong format: " + arg.Key);
+							WriteWarning(ErrorMsg.PARAM_HAS_WRONG_FORMAT + arg.Key);
 							WriteLine();
 							return false;
 						}
@@ -385,7 +385,7 @@ namespace ConsoleLibrary
 				}
 				catch (FormatException)
 				{
-					WriteWarning($"Parameter has wrong format: {arg.Key}");
+					WriteWarning(ErrorMsg.PARAM_HAS_WRONG_FORMAT + arg.Key);
 					WriteLine();
 					return false;
 				}

@@ -9,9 +9,6 @@ namespace ConsoleLibrary
 	[AttributeUsage(AttributeTargets.Field, AllowMultiple = false)]
 	public class ParameterAttribute : Attribute
 	{
-		/// <summary>
-		/// Unused; the constructor sets Required to true directly.
-		/// </summary>
 		private const bool DEFAULT_ISREQUIRED = true;
 
 		private string _alias;
@@ -28,7 +25,7 @@ namespace ConsoleLibrary
 				throw new ArgumentNullException("description");
 			}
 			this.Description = description;
-			this.Required = true;
+			this.Required = DEFAULT_ISREQUIRED;
 			this.Hidden = false;
 			this.IsSensitive = false;
 		}
