@@ -135,12 +135,10 @@ namespace ConsoleLibrary
 
 			// Validate Required Arguments passed
 			IEnumerable<ParameterInfo> requiredArgs = expectedArgs.Values.Where(p => p.Required);
-			// Despite the name, this is true when at least one required parameter exists, not when
-			// one was passed.
-			bool requiredArgsPassed = requiredArgs.Count() > 0;
+			bool hasRequiredArgs = requiredArgs.Count() > 0;
 
 			// no or to few arguments to proceed
-			if (args.Length == 1 & requiredArgsPassed)
+			if (args.Length == 1 & hasRequiredArgs)
 			{
 				ShowHelp();
 				// Exit on complete :-)
@@ -149,7 +147,6 @@ namespace ConsoleLibrary
 
 			foreach (ParameterInfo requiredArg in requiredArgs)
 			{
-				requiredArgsPassed = true;
 				bool isPassedIn = passedInArgs.Keys.Contains(requiredArg.Name);
 				bool hasAlias = !string.IsNullOrEmpty(requiredArg.Alias);
 				// A required parameter counts as passed under either its name or its alias.
